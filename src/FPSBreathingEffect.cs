@@ -14,11 +14,11 @@ public class FPSBreathingEffect : MonoBehaviour {
 	Quaternion targetRotation;   
 	Transform myTransform;
 	void Start () {
-		// Subscribes to TouchScriptNavy, not GSFPSTouchesHandler; OnDestroy removes the same
+		// Subscribes to GSFPSTouchesHandler's static events; OnDestroy removes the same
 		// handlers.
-		TouchScriptNavy.onTouchBeginEvent+=BreathigTouchBegin;
-		TouchScriptNavy.onTouchMovEvent+=BreathingTouchmove;
-		TouchScriptNavy.onTouchEndEvent+=BreathingTouchend;
+		GSFPSTouchesHandler.onTouchBeginEvent+=BreathigTouchBegin;
+		GSFPSTouchesHandler.onTouchMovEvent+=BreathingTouchmove;
+		GSFPSTouchesHandler.onTouchEndEvent+=BreathingTouchend;
 		StartCoroutine("getnewdirection");
 		targetRotation = Quaternion.Euler(0,1,0);
 		myTransform = transform; 
@@ -26,9 +26,9 @@ public class FPSBreathingEffect : MonoBehaviour {
 
 	void OnDestroy()
 	{
-		TouchScriptNavy.onTouchBeginEvent-=BreathigTouchBegin;
-		TouchScriptNavy.onTouchMovEvent-=BreathingTouchmove;
-		TouchScriptNavy.onTouchEndEvent-=BreathingTouchend;
+		GSFPSTouchesHandler.onTouchBeginEvent-=BreathigTouchBegin;
+		GSFPSTouchesHandler.onTouchMovEvent-=BreathingTouchmove;
+		GSFPSTouchesHandler.onTouchEndEvent-=BreathingTouchend;
 	}
 
 	void touchBegin(Vector2 touchLoc)

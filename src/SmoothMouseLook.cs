@@ -41,16 +41,16 @@ public class SmoothMouseLook : MonoBehaviour
     void OnDestroy()
     {
         // The events are static, so unsubscribing stops them calling a destroyed object.
-        TouchScriptNavy.onTouchBeginEvent -= touchBegin;
-        TouchScriptNavy.onTouchMovEvent -= touchmove;
-        TouchScriptNavy.onTouchEndEvent -= touchend;
+        GSFPSTouchesHandler.onTouchBeginEvent -= touchBegin;
+        GSFPSTouchesHandler.onTouchMovEvent -= touchmove;
+        GSFPSTouchesHandler.onTouchEndEvent -= touchend;
     }
     void Start()
     {
 		Debug.Log ("test...");
-        TouchScriptNavy.onTouchBeginEvent += touchBegin;
-        TouchScriptNavy.onTouchMovEvent += touchmove;
-        TouchScriptNavy.onTouchEndEvent += touchend;
+        GSFPSTouchesHandler.onTouchBeginEvent += touchBegin;
+        GSFPSTouchesHandler.onTouchMovEvent += touchmove;
+        GSFPSTouchesHandler.onTouchEndEvent += touchend;
         myTransform = transform;
 		playerObj =Camera.main.transform.GetComponent<CameraKick>().playerObj;
         if (GetComponent<Rigidbody>())
