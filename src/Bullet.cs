@@ -269,6 +269,12 @@ public class Bullet : MonoBehaviour
 
 	}
 
+	// The tweens' onupdate: the time scale follows the tweened value.
+	void f1(float value)
+	{
+		Time.timeScale = value;
+	}
+
 	public bool FindTagOfParentObject(string typeName, Collider collider_)
 	{
 
