@@ -141,19 +141,19 @@ public class GamePlayGUI : MonoBehaviour {
 
 	public void walkAndRunButtonAction(Button btn)
 	{
-		// The button's tag must be numeric: 9 means the run button and 10 means the walk button.
+		// The button's tag must be numeric: 9 means the walk button and 10 means the run button.
 		int tag = int.Parse(btn.tag);
 		switch(tag)
 		{
 		// The two buttons swap places, and the event reports the button now visible, so listeners
 		// see the new mode.
-		case 9: // RUN btn
+		case 9: // WALK btn
 				_walkButton.gameObject.SetActive(false);
 				_runButton.gameObject.SetActive(true);
 				if(gpguiBtnAction!=null)
 					gpguiBtnAction(_walkButton);
 				break;			
-		case 10: //WALK Btn
+		case 10: //RUN Btn
 				{
 				_walkButton.gameObject.SetActive(true);
 				_runButton.gameObject.SetActive(false);
