@@ -579,7 +579,6 @@ public class GameplayManager : MonoBehaviour
         {
             totalLevels[j].SetActive(false);
         }
-        AnimalsConstants.TotalKills = 0;
     }
 
     private Vector3 fireSprayDirection;
