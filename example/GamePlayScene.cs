@@ -9,7 +9,7 @@ public static class GamePlayScene
 {
     public const int Levels = 30;
     static readonly string[] species = { "Deer", "Zebra", "Buffalo", "Lion" };
-    static readonly float[] hitPoints = { 100, 100, 200, 150 };
+    static readonly float[] hitPoints = { 100, 100, 200, 100 };
     static readonly string[] weaponNames = { "Hunter Rifle", "Scout Rifle", "Marksman", "Sniper", "Elephant Gun" };
     static readonly string[] weaponPrices = { "0", "500", "1200", "2500", "5000" };
     static readonly int[] weaponDamage = { 100, 120, 150, 200, 300 };
@@ -188,7 +188,8 @@ public static class GamePlayScene
 
     /// <summary>Per level a root listing its animals: the level's species, one more than the
     /// kill target, plus one animal of another species; walking levels' animals carry the animal
-    /// AI and a minimap marker. The last animal stands behind the player.</summary>
+    /// AI, which moves them instead of a spline path, and a minimap marker. The last animal stands
+    /// behind the player.</summary>
     static void BuildLevels(GameplayManager gm)
     {
         var waypoints = new[] { Obj("Waypoint1", null).transform, Obj("Waypoint2", null).transform };
@@ -246,7 +247,7 @@ public static class GamePlayScene
         damage.hitPoints = health;
         damage.headShotLevel = headShotLevel;
         var spline = a.AddComponent<SWS.splineMove>();
-        spline.waypoints = path;
+        spline.waypoints = walking ? new Transform[0] : path;
         spline.enabled = false;
         a.AddComponent<AttacingAnimal>();
         a.AddComponent<Level1AnimationHandler>();
