@@ -93,6 +93,7 @@ public class StoreGuiManager : MonoBehaviour, IGSSInAppPurchases
         // populate the first gun by default.
         currentWeaponIndex = 0;
         previousWeaponIndex = currentWeaponIndex;
+        equipedWeaponIndex = AnimalsConstants.currentSelectedGunIndex;
 
         for (int i = 0; i < _weaponsArray.Length; i++)
         {
@@ -105,6 +106,12 @@ public class StoreGuiManager : MonoBehaviour, IGSSInAppPurchases
         _prevButton.gameObject.SetActive(currentWeaponIndex > 0);
 
         checkifCurrentWeaponPurchasedAndEquiped();
+        OffersManager.OMpurchaseSuccess += OffersManager_OMpurchaseSuccess;
+    }
+
+    void OnDestroy()
+    {
+        OffersManager.OMpurchaseSuccess -= OffersManager_OMpurchaseSuccess;
     }
 
 
@@ -194,14 +201,15 @@ public class StoreGuiManager : MonoBehaviour, IGSSInAppPurchases
     {
         SoundManager.PlaySound(SoundManager.SelectSound.buttonClick);
         Weapon weaponData = _weaponsData[currentWeaponIndex];
-        if (totalCash >= 0)
+        totalCash = AnimalsConstants.totalCash;
+        if (totalCash >= int.Parse(weaponData.price))
         {
             CustomAnalytics.logDesignEvent(AnimalsConstants.ANALYTIC_KEY_BTN_ACTION + "PurchaseWeapon" + currentWeaponIndex);
             PlayerPrefs.SetInt(AnimalsConstants.KEY_WEAPON_PURCHASED + currentWeaponIndex, 1);
             // Called while the tutorial hand is still at PURCHASEBTN, so the tutorial branch shows
             // the equip button for the new weapon.
             checkifCurrentWeaponPurchasedAndEquiped();
-            totalCash += int.Parse(weaponData.price);
+            totalCash -= int.Parse(weaponData.price);
             updateTotalCash();
 
         }
