@@ -267,6 +267,7 @@ public class StoreGuiManager : MonoBehaviour, IGSSInAppPurchases
             {
                 _buyButton.gameObject.SetActive(true);
                 _equipButton.gameObject.SetActive(false);
+                _weaponEquipedImg.gameObject.SetActive(false);
                 _weaponPrice.gameObject.SetActive(true);
                 _weaponPriceImg.gameObject.SetActive(true);
             }
@@ -293,6 +294,7 @@ public class StoreGuiManager : MonoBehaviour, IGSSInAppPurchases
             {
                 _buyButton.gameObject.SetActive(true);
                 _equipButton.gameObject.SetActive(false);
+                _weaponEquipedImg.gameObject.SetActive(false);
                 _weaponPrice.gameObject.SetActive(true);
                 _weaponPriceImg.gameObject.SetActive(true);
             }

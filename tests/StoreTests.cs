@@ -23,6 +23,7 @@ public class StoreTests : GameTest
         Assert.True(Shown("Equipped") && !Shown("Prev") && !Shown("OfferPack") && Shown("UnlockAll"));
         game.Click("NextWeapon");
         Assert.Equal(new[] { "Scout Rifle", "120", "3", "6", "500" }, new[] { "WeaponName", "Damage", "Zoom", "ClipSize", "Price" }.Select(TextOf));
+        Assert.False(Shown("Equipped"));
         game.Click("Buy");
         Assert.Equal("0", TextOf("Cash"));
         Assert.Equal(0, PlayerPrefs.GetInt(AnimalsConstants.KEY_TOTAL_CASH));
