@@ -38,6 +38,7 @@ public class SmoothMouseLook : MonoBehaviour
     public bool enableConstraints = true;
 
     private bool isTouchMoved = false;
+    private Vector2 lastTouch;
     void OnDestroy()
     {
         // The events are static, so unsubscribing stops them calling a destroyed object.
@@ -155,12 +156,15 @@ public class SmoothMouseLook : MonoBehaviour
 
     private void touchBegin(Vector2 touch)
     {
-
+        lastTouch = touch;
     }
 
     private void touchmove(Vector2 touch)
     {
         isTouchMoved = true;
+        rotationX += (touch.x - lastTouch.x) * sensitivityAmt;
+        rotationY -= (touch.y - lastTouch.y) * sensitivityAmt;
+        lastTouch = touch;
     }
 
     private void touchend(Vector2 touch)
