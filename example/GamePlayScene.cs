@@ -212,6 +212,7 @@ public static class GamePlayScene
         }
         var destinations = new[] { Obj("Destination1", null), Obj("Destination2", null) };
         var targets = Enumerable.Range(1, 3).Select(n => Obj("Destination" + (n + 2), null)).ToArray();
+        for (int n = 0; n < 5; n++) (n < 2 ? destinations[n] : targets[n - 2]).transform.position = new Vector3(-20 + 10 * n, 0, 40);
         foreach (var d in destinations)
         {
             d.AddComponent<BoxCollider>();
