@@ -24,14 +24,14 @@ public class WorldTests : GameTest
     [Fact]
     public void DragsTurnTheViewWithinTheLevelsLimitsAndHoldTheBreathingSway()
     {
-        Hunt(2);
+        Hunt(2); // starts at yaw 5, pitch 3; sensitivity 0.1; limits +-60 yaw, +-20 pitch
         View(3, 5);
         game.Drag("LookPanel", 100, 100, 300, 200);
         game.Wait(1);
         View(353, 25);
         game.Drag("LookPanel", 0, 0, 2000, 2000);
         game.Wait(1);
-        View(343, 65);
+        View(343, 65); // held at the limits
 
         var panel = Get<GSFPSTouchesHandler>("LookPanel");
         panel.OnBeginDrag(At(0, 0));
@@ -43,9 +43,9 @@ public class WorldTests : GameTest
         View(3, 45, 0.001f);
         panel.OnEndDrag(At(-200, -200));
         game.Wait(1);
-        Assert.NotEqual(held, Game.Find("MainCamera").transform.rotation);
+        Assert.NotEqual(held, Game.Find("MainCamera").transform.rotation); // swaying again
 
-        Hunt(23);
+        Hunt(23); // walking: no limits
         game.Drag("LookPanel", 0, 0, 2000, 0);
         game.Wait(1);
         View(3, 210);
