@@ -211,16 +211,15 @@ public static class GamePlayScene
                 BuildAnimal(a, species[s], hitPoints[s], objective.Contains("headshots"), i >= 20, waypoints);
             }
         }
-        var destinations = new[] { Obj("Destination1", null), Obj("Destination2", null) };
-        var targets = Enumerable.Range(1, 3).Select(n => Obj("Destination" + (n + 2), null)).ToArray();
-        for (int n = 0; n < 5; n++) (n < 2 ? destinations[n] : targets[n - 2]).transform.position = new Vector3(-20 + 10 * n, 0, 40);
-        foreach (var d in destinations)
+        var points = Enumerable.Range(1, 5).Select(n => Obj("Destination" + n, null)).ToArray();
+        for (int n = 0; n < points.Length; n++) points[n].transform.position = new Vector3(-20 + 10 * n, 0, 40);
+        foreach (var d in points.Take(2))
         {
             d.AddComponent<BoxCollider>();
             var changer = d.AddComponent<DestinationChanger>();
-            changer.target1 = destinations[0];
-            changer.target2 = destinations[1];
-            changer.newTargets = targets;
+            changer.target1 = points[0];
+            changer.target2 = points[1];
+            changer.newTargets = points.Skip(2).ToArray();
         }
     }
 
