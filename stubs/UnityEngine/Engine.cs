@@ -146,8 +146,8 @@ namespace UnityEngine
         /// OnDisable, and coroutines end when the object goes inactive.</summary>
         internal static void Wake(GameObject g, bool on, bool children)
         {
-            foreach (var b in g.GetComponents<MonoBehaviour>()) if (b.enabled) Wake(b, on, true);
-                else if (on) Wake(b, true, false);
+            foreach (var b in g.GetComponents<MonoBehaviour>())
+                if (b.enabled || on) Wake(b, on, true);
             if (children)
                 foreach (var t in g.transform.children.ToArray()) if (t.gameObject.self) Wake(t.gameObject, on, true);
         }
