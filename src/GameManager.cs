@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The menu's manager in the GamePlay scene: starts the level picked on the menu, or at once after
-/// Next, opens the store tutorial when it is due, and tells the top bar of store purchases.
+/// Next, opens the store tutorial when it is due, tells the top bar of store purchases and hands the
+/// weapon equipped in the store to the player.
 /// </summary>
 public class GameManager : MonoBehaviour
 {
@@ -16,11 +17,13 @@ public class GameManager : MonoBehaviour
     void OnEnable()
     {
         StoreGuiManager.updateTotalCashOnPurchase += StoreGuiManager_updateTotalCashOnPurchase;
+        StoreGuiManager.storeBackButtonAction += StoreGuiManager_storeBackButtonAction;
     }
 
     void OnDisable()
     {
         StoreGuiManager.updateTotalCashOnPurchase -= StoreGuiManager_updateTotalCashOnPurchase;
+        StoreGuiManager.storeBackButtonAction -= StoreGuiManager_storeBackButtonAction;
     }
 
     void Start()
@@ -29,6 +32,7 @@ public class GameManager : MonoBehaviour
         PlayerPrefs.SetInt(AnimalsConstants.KEY_WEAPON_PURCHASED + 0, 1);
         if (AnimalsConstants.isNextPressed)
         {
+            AnimalsConstants.isNextPressed = false;
             levelButtonAction(AnimalsConstants.currentLevelNumber);
             return;
         }
@@ -58,5 +62,11 @@ public class GameManager : MonoBehaviour
     {
         if (updateTopBarCashXP != null)
             updateTopBarCashXP(AnimalsConstants.totalXP, cash);
+    }
+
+    // The level started next holds the weapon equipped in the store, as GameplayManager.Start sets it.
+    void StoreGuiManager_storeBackButtonAction()
+    {
+        gameplayManager._fpsPlayer.PlayerWeaponsComponent.firstWeapon = AnimalsConstants.currentSelectedGunIndex + 1;
     }
 }

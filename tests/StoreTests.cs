@@ -34,6 +34,10 @@ public class StoreTests : GameTest
         for (int i = 0; i < 3; i++) game.Click("NextWeapon");
         Assert.Equal("Elephant Gun", TextOf("WeaponName"));
         Assert.True(Shown("Buy") && Shown("Prev") && !Shown("NextWeapon"));
+        game.Click("Back");
+        game.Click("Level1");
+        game.Click("OK");
+        Assert.True(Shown("Gun2") && !Shown("Gun1"));
 
         PlayerPrefs.SetInt(AnimalsConstants.KEY_OFFER1Count, 6);
         game = new Game();
