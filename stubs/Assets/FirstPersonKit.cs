@@ -42,8 +42,9 @@ public class WeaponBehavior : MonoBehaviour
     public GameObject bulletPrefab;
 
     /// <summary>
-    /// The shot the fire button triggers, at what the camera's ray reports. An animal hit first
-    /// offers the bullet cam; when that declines, the damage and impact effect apply here.
+    /// The shot the fire button triggers, at what the camera's ray reports. A living animal hit first
+    /// offers the bullet cam; when that declines, or the animal is dead, the damage and impact
+    /// effect apply here.
     /// </summary>
     public void Fire()
     {
@@ -52,7 +53,7 @@ public class WeaponBehavior : MonoBehaviour
         RaycastHit hit;
         Physics.Raycast(transform.position, transform.forward, out hit);
         CharacterDamage animal = hit.collider != null ? hit.collider.GetComponent<CharacterDamage>() : null;
-        if (animal != null && !gameplayManager.HandleBulletTimeDelegate(this, hit, bulletPrefab))
+        if (animal != null && (animal.isDied || !gameplayManager.HandleBulletTimeDelegate(this, hit, bulletPrefab)))
         {
             animal.ApplyDamage(damage, transform.forward, transform.position, transform, animal.isHeadshot(hit.collider));
             WeaponEffectsComponent.ImpactEffects(hit, true);
