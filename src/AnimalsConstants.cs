@@ -32,6 +32,7 @@ public class AnimalsConstants
 
     public const string achievement_first_kill = "achievement_first_kill";
     public const string achievement_first_headshot = "achievement_first_headshot";
+    public const string achievement_sharp_shoot_hunter_50_headshots = "achievement_sharp_shoot_hunter_50_headshots";
     public const string achievement_kill_10_deer = "achievement_kill_10_deer";
     public const string achievement_kill_5_zebras = "achievement_kill_5_zebras";
     public const string achievement_kill_10_buffaloes = "achievement_kill_10_buffaloes";

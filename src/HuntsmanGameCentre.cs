@@ -40,7 +40,7 @@ public class HuntsmanGameCentre
       PlayerPrefs.SetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER,totaldeer);
       if(totaldeer==50)
       {
-        GoogleGameCenter.unlockAchievement(AnimalsConstants.achievement_kill_10_deer);
+        GoogleGameCenter.unlockAchievement(AnimalsConstants.achievement_sharp_shoot_hunter_50_headshots);
         PlayerPrefs.SetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER+"isDone",1);
       }
     }

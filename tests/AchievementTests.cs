@@ -18,6 +18,10 @@ public class AchievementTests : GameTest
         Assert.Equal(1, Count(AnimalsConstants.achievement_kill_10_deer));
         HuntsmanGameCentre.achievements_AnimalDead(deer, false, false);
         Assert.Equal(1, Count(AnimalsConstants.achievement_kill_10_deer));
+        PlayerPrefs.SetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER, 49);
+        HuntsmanGameCentre.achievements_AnimalDead(new GameObject("Zebra1"), true, false);
+        Assert.Equal(1, Count(AnimalsConstants.achievement_sharp_shoot_hunter_50_headshots));
+        Assert.Equal(1, Count(AnimalsConstants.achievement_kill_10_deer));
 
         HuntsmanGameCentre.achievements_levelsCompleted(13);
         HuntsmanGameCentre.achievements_levelsCompleted(13);
