@@ -10,6 +10,8 @@ public static class GamePlayScene
     public const int Levels = 30;
     static readonly string[] species = { "Deer", "Zebra", "Buffalo", "Lion" };
     static readonly float[] hitPoints = { 100, 100, 200, 100 };
+    // The levels on which AnimationHandler.Start plays the run clip at once.
+    static readonly int[] runningLevels = { 3, 4, 5, 6, 7, 8, 9, 10, 12, 13, 14, 16, 17, 19, 20 };
     static readonly string[] weaponNames = { "Hunter Rifle", "Scout Rifle", "Marksman", "Sniper", "Elephant Gun" };
     static readonly string[] weaponPrices = { "0", "500", "1200", "2500", "5000" };
     static readonly int[] weaponDamage = { 100, 120, 150, 200, 300 };
@@ -188,8 +190,8 @@ public static class GamePlayScene
 
     /// <summary>Per level a root listing its animals: the level's species, one more than the
     /// kill target, plus one animal of another species; walking levels' animals carry the animal
-    /// AI, which moves them instead of a spline path, and a minimap marker. The last animal stands
-    /// behind the player.</summary>
+    /// AI, which moves them instead of a spline path, and a minimap marker; running levels' animals
+    /// start on their path. The last animal stands behind the player.</summary>
     static void BuildLevels(GameplayManager gm)
     {
         var waypoints = new[] { Obj("Waypoint1", null).transform, Obj("Waypoint2", null).transform };
@@ -208,7 +210,7 @@ public static class GamePlayScene
                 var a = level.AnimalsArr[k] = Obj(species[s] + (k < count - 1 ? k + 1 : 1), gm.totalLevels[i]);
                 a.tag = "Flesh";
                 a.transform.position = k < count - 1 ? new Vector3(-10 + 5 * k, 0, 30) : new Vector3(0, 0, -30);
-                BuildAnimal(a, species[s], hitPoints[s], objective.Contains("headshots"), i >= 20, waypoints);
+                BuildAnimal(a, species[s], hitPoints[s], objective.Contains("headshots"), i >= 20, runningLevels.Contains(i + 1), waypoints);
             }
         }
         var points = Enumerable.Range(1, 5).Select(n => Obj("Destination" + n, null)).ToArray();
@@ -223,7 +225,7 @@ public static class GamePlayScene
         }
     }
 
-    static void BuildAnimal(GameObject a, string kind, float health, bool headShotLevel, bool walking, Transform[] path)
+    static void BuildAnimal(GameObject a, string kind, float health, bool headShotLevel, bool walking, bool running, Transform[] path)
     {
         var anim = a.AddComponent<Animation>();
         var handler = a.AddComponent<AnimationHandler>();
@@ -246,9 +248,10 @@ public static class GamePlayScene
         damage.headCollider = a.AddComponent<BoxCollider>();
         damage.hitPoints = health;
         damage.headShotLevel = headShotLevel;
+        damage.IsRuuning = running;
         var spline = a.AddComponent<SWS.splineMove>();
         spline.waypoints = walking ? new Transform[0] : path;
-        spline.enabled = false;
+        spline.enabled = running;
         a.AddComponent<AttacingAnimal>();
         a.AddComponent<Level1AnimationHandler>();
         if (!walking) return;
