@@ -1,7 +1,9 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// Walks a living animal toward the destination it was last sent to.
+/// Walks a living animal toward the destination it was last sent to, playing its walk clip until it
+/// gets there.
 /// </summary>
 public class Level1AnimationHandler : MonoBehaviour
 {
@@ -16,7 +18,12 @@ public class Level1AnimationHandler : MonoBehaviour
 
     void Update()
     {
-        if (destination != null && !GetComponent<CharacterDamage>().isDied)
-            transform.position = Vector3.MoveTowards(transform.position, destination.transform.position, walkSpeed * Time.deltaTime);
+        if (destination == null || GetComponent<CharacterDamage>().isDied)
+            return;
+        transform.position = Vector3.MoveTowards(transform.position, destination.transform.position, walkSpeed * Time.deltaTime);
+        // The idle loop goes on while the animal walks, so the walk clip takes back each idle clip.
+        AnimationHandler handler = GetComponent<AnimationHandler>();
+        if (Vector3.Distance(transform.position, destination.transform.position) > 0 && Array.Exists(handler.IdleAnimationsArr, clip => GetComponent<Animation>().IsPlaying(clip.name)))
+            handler.PlayWalkAnimation();
     }
 }
