@@ -8,7 +8,8 @@ public class GameplayTests : GameTest
 
     static void Kill(GameObject animal) { animal.GetComponent<CharacterDamage>().ApplyDamage(100, Vector3.zero, Vector3.zero, null, false); }
 
-    /// <summary>Kills all but the last animal of the level's target with shots, then fires at the next.</summary>
+    /// <summary>Kills all but the last animal of the level's target with shots, fires at the first, now
+    /// dead, then at the next.</summary>
     void FinalShot(int level, bool head = false)
     {
         Hunt(level);
@@ -16,6 +17,7 @@ public class GameplayTests : GameTest
         int target = AnimalsConstants.NumberOfKillsInEachLevels[level - 1];
         foreach (var a in animals.Take(target - 1))
             while (!a.GetComponent<CharacterDamage>().isDied) Shoot(a.name);
+        Shoot(animals[0].name);
         Assert.False(Shown("Bullet(Clone)"));
         Shoot(animals[target - 1].name, head);
     }
@@ -28,11 +30,14 @@ public class GameplayTests : GameTest
         Assert.Equal(100, Get<CharacterDamage>("Buffalo1").hitPoints);
         Assert.True(Get<Animation>("Buffalo1").IsPlaying("Buffalo_hurt"));
         Assert.True(Shown("BloodImpact(Clone)"));
-        Assert.True(Get<Animation>("Buffalo2").IsPlaying("Buffalo_alert"));
+        Assert.False(Get<Animation>("Buffalo2").IsPlaying("Buffalo_alert"));
         Shoot("Buffalo1", true);
         Assert.Equal("1/2", TextOf("Kills"));
         Assert.True(Shown("HeadShot"));
         Assert.True(Playing(SoundManager.SelectSound.HeadShotSound));
+        Hunt(1);
+        Shoot("Deer1");
+        Assert.True(Get<Animation>("Deer2").IsPlaying("Deer_alert"));
         game.Wait(1.1f);
         Assert.True(Get<CharacterDamage>("Lion1").IsRuuning);
         Assert.True(Get<SWS.splineMove>("Lion1").enabled);
@@ -108,12 +113,17 @@ public class GameplayTests : GameTest
         game.Wait(0.1f);
         Assert.True(Shown("Menu"));
         Assert.True(Get<Animator>("Buy").GetBool("startAnim"));
-        Hunt(25);
+        Hunt(24);
         GameplayManager.gameOver(false);
         game.Click("Next");
+        game.Wait(0.1f);
+        Assert.False(Shown("Menu"));
+        GameplayManager.gameOver(false);
+        game.Click("Next");
+        game.Wait(0.1f);
         Assert.True(Shown("Menu"));
         Assert.Equal(25, AnimalsConstants.currentLevelNumber);
-        Assert.Equal(0, PlayerPrefs.GetInt("unlockLevel"));
+        Assert.Equal(25, PlayerPrefs.GetInt("unlockLevel"));
     }
 
     [Fact]

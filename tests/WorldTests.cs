@@ -71,6 +71,11 @@ public class WorldTests : GameTest
     {
         Hunt(3);
         Assert.True(Get<Animation>("Zebra1").IsPlaying("Zebra_run"));
+        var start = Game.Find("Zebra1").transform.position;
+        game.Wait(1);
+        Assert.NotEqual(start, Game.Find("Zebra1").transform.position);
+        Shoot("Zebra1");
+        Assert.True(Get<Animation>("Zebra1").IsPlaying("Zebra_runDeath"));
         Hunt(1);
         var deer = Get<AnimationHandler>("Deer1");
         Assert.True(Plays("Deer1", deer.IdleAnimationsArr));
@@ -105,11 +110,13 @@ public class WorldTests : GameTest
         Assert.True(Get<Animation>("Deer1").IsPlaying("Deer_walk"));
         game.Wait(1);
         Assert.Equal(8, Vector3.Distance(Game.Find("Deer1").transform.position, Game.Find("Destination2").transform.position), 1);
+        game.Wait(2);
+        Assert.True(Get<Animation>("Deer1").IsPlaying("Deer_walk"));
         game.Send("Destination2", "OnTriggerEnter", "Deer1");
         game.Wait(11);
         Assert.Equal(Game.Find("Destination1").transform.position, Game.Find("Deer1").transform.position);
 
-        Hunt(5);
+        Hunt(11);
         game.Send("Destination1", "OnTriggerEnter", "Deer1");
         Assert.False(Get<BoxCollider>("Destination1").enabled);
         game.Wait(1.1f);
