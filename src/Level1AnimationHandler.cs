@@ -23,7 +23,8 @@ public class Level1AnimationHandler : MonoBehaviour
         transform.position = Vector3.MoveTowards(transform.position, destination.transform.position, walkSpeed * Time.deltaTime);
         // The idle loop goes on while the animal walks, so the walk clip takes back each idle clip.
         AnimationHandler handler = GetComponent<AnimationHandler>();
-        if (Vector3.Distance(transform.position, destination.transform.position) > 0 && Array.Exists(handler.IdleAnimationsArr, clip => GetComponent<Animation>().IsPlaying(clip.name)))
+        Animation anim = GetComponent<Animation>();
+        if (Vector3.Distance(transform.position, destination.transform.position) > 0 && Array.Exists(handler.IdleAnimationsArr, clip => anim.IsPlaying(clip.name)))
             handler.PlayWalkAnimation();
     }
 }
