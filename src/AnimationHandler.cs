@@ -90,14 +90,16 @@ public class AnimationHandler : MonoBehaviour {
 	public void PlayDeathAnimation()
 	{
 		// Setting isAlert first stops the idle loop and blocks a later alert from overriding the
-		// death clip.
+		// death clip; a pending run step of an earlier alert is stopped too.
 		isAlert = true;
+		StopAllCoroutines();
 		anim.enabled = true;
 		anim.Play(DeathAnimationsArr[Random.Range(0, DeathAnimationsArr.Length)].name);
 	}
 	public void PlayRunningDeathAnimation()
 	{
 		isAlert = true;
+		StopAllCoroutines();
 		anim.enabled = true;
 		anim.Play(RunningDeathAnimationsArr[Random.Range(0, RunningDeathAnimationsArr.Length)].name);
 	}
@@ -135,9 +137,10 @@ public class AnimationHandler : MonoBehaviour {
 	}
 	public void StopAllAnimations()
 	{
-		// Marks the animal alert so a pending idle or alert step cannot restart a clip after the
-		// component is disabled.
+		// Marks the animal alert and stops its coroutines, so a pending idle or alert step cannot
+		// restart a clip after the component is disabled.
 		isAlert = true;
+		StopAllCoroutines();
 		anim.Stop();
 		EnabledisableAnimationComponent(false);
 	}
@@ -154,6 +157,7 @@ public class AnimationHandler : MonoBehaviour {
 	{
 		if(!isAlert)
 		{
+			isAlert = true;
 			EnabledisableAnimationComponent(true);
 			StartCoroutine(runAfterAlert(0.0f));
 		}

@@ -35,12 +35,20 @@ public class GameplayTests : GameTest
         Assert.Equal("1/2", TextOf("Kills"));
         Assert.True(Shown("HeadShot"));
         Assert.True(Playing(SoundManager.SelectSound.HeadShotSound));
-        Hunt(1);
+        Hunt(11);
         Shoot("Deer1");
         Assert.True(Get<Animation>("Deer2").IsPlaying("Deer_alert"));
+        Shoot("Deer3");
         game.Wait(1.1f);
         Assert.True(Get<CharacterDamage>("Lion1").IsRuuning);
         Assert.True(Get<SWS.splineMove>("Lion1").enabled);
+        Assert.True(Get<Animation>("Deer3").IsPlaying("Deer_death"));
+        Assert.False(Get<SWS.splineMove>("Deer3").enabled);
+        Hunt(1);
+        Shoot("Deer1");
+        Shoot("Deer2");
+        game.Wait(3);
+        Assert.False(Get<SWS.splineMove>("Deer2").enabled);
     }
 
     [Fact]

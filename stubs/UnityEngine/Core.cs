@@ -182,6 +182,7 @@ namespace UnityEngine
         public void StartCoroutine(IEnumerator routine) { Engine.Run(this, routine, null); }
         public void StartCoroutine(string methodName) { Engine.Run(this, (IEnumerator)Engine.Call(this, methodName, null), methodName); }
         public void StopCoroutine(string methodName) { routines.RemoveAll(r => r.name == methodName); }
+        public void StopAllCoroutines() { routines.Clear(); }
 
         public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
         public void InvokeRepeating(string methodName, float time, float repeatRate)
