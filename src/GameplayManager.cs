@@ -618,10 +618,6 @@ public class GameplayManager : MonoBehaviour
         }
 
         int animalsArrayCount = totalLevels[AnimalsConstants.currentLevelNumber - 1].GetComponent<GamePlayLevel>().AnimalsArr.Length;
-        Player.GetComponentInChildren<FPSPlayer>().bulletCamStarted = true;
-        // Slow motion starts here, before the Flesh, headshot and level checks below. Those checks
-        // can still return false after the time scale and bulletCamStarted are already set.
-        Time.timeScale = 0.5f;
 
 
         // shooting at Animals
@@ -643,6 +639,9 @@ public class GameplayManager : MonoBehaviour
             case 21:
                 return false;
             default:
+                Player.GetComponentInChildren<FPSPlayer>().bulletCamStarted = true;
+                // Slow motion starts only once every check has passed and the bullet cam plays.
+                Time.timeScale = 0.5f;
 
                 GameObject bullet = Instantiate(BulletPrefab, BulletPrefab.transform.position, BulletPrefab.transform.rotation) as GameObject;
                 bullet.SetActive(true);

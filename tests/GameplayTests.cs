@@ -219,6 +219,8 @@ public class GameplayTests : GameTest
     {
         FinalShot(level, head);
         Assert.Equal(bulletCam, Shown("Bullet(Clone)"));
+        Assert.Equal(bulletCam ? 0.4f : 1, Time.timeScale);
+        Assert.Equal(bulletCam, Any<FPSPlayer>().bulletCamStarted);
     }
 
     [Fact]
