@@ -464,12 +464,13 @@ public class GameplayManager : MonoBehaviour
             TutorialHand.Instance.stepNumber = TutorialHand.TutorialStep.NEXTOBJECTIVE;  
         }
 
-        // Levels up to 24 move to the next level and save it as unlocked. Level 25 and higher
-        // return to scene 0.
+        // Levels up to 24 move to the next level and save it as unlocked unless a higher level
+        // already is. Level 25 and higher return to scene 0.
         if (AnimalsConstants.currentLevelNumber < 25)
         {
             AnimalsConstants.currentLevelNumber += 1;
-            PlayerPrefs.SetInt("unlockLevel", AnimalsConstants.currentLevelNumber);
+            if (PlayerPrefs.GetInt("unlockLevel", 1) < AnimalsConstants.currentLevelNumber)
+                PlayerPrefs.SetInt("unlockLevel", AnimalsConstants.currentLevelNumber);
             SoundManager.PlaySound(SoundManager.SelectSound.buttonClick);
             Time.timeScale = 1;
             // isNextPressed is false only when the player reaches level 6 and the store tutorial

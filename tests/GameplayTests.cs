@@ -110,6 +110,10 @@ public class GameplayTests : GameTest
         game.Wait(2);
         Assert.Equal("Hunt 2 Deer", TextOf("Objective"));
         Assert.Equal("120$", TextOf("ObjectiveCash"));
+        PlayerPrefs.SetInt("unlockLevel", 10);
+        GameplayManager.gameOver(false);
+        game.Click("Next");
+        Assert.Equal(10, PlayerPrefs.GetInt("unlockLevel"));
     }
 
     [Fact]
