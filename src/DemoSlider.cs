@@ -8,9 +8,11 @@ public class DemoSlider : MonoBehaviour {
 	public Text sliderValueLabel;
 	// Use this for initialization
 	void Start () {
-		// The handler is never unsubscribed, so the static event keeps this object referenced
-		// after it is destroyed.
 		SelleNix.SliderController.onSliderValueChange += sliderValueChange;
+	}
+
+	void OnDestroy () {
+		SelleNix.SliderController.onSliderValueChange -= sliderValueChange;
 	}
 	
 	public void sliderValueChange(float value) {

@@ -64,6 +64,13 @@ public class WorldTests : GameTest
         Assert.Equal("3", TextOf("ZoomValue"));
         game.Drag("ZoomSlider", 0, 0, 0, -75);
         Assert.Equal("1.5", TextOf("ZoomValue"));
+        var oldLabel = Get<Text>("ZoomValue");
+        GameplayManager.gameOver(false);
+        game.Click("Next");
+        game.Click("OK");
+        game.Wait(0.1f);
+        game.Drag("ZoomSlider", 0, 0, 0, 150);
+        Assert.Equal("1.5", oldLabel.text);
     }
 
     [Fact]
