@@ -253,7 +253,7 @@ public class Bullet : MonoBehaviour
 
 		}
 
-		Destroy(transform.GetChild(1).gameObject, 3);
+		Destroy(cam.gameObject, 3);
 
 		var childs = transform.GetComponentsInChildren<MeshRenderer>();
 

@@ -97,6 +97,11 @@ public class GamePlayGUI : MonoBehaviour {
 			// Started by name, so StopCoroutine("hideHeadShotImg") could cancel it.
 			StartCoroutine("hideHeadShotImg");
 		}
+		else
+		{
+			_bodyShotImg.gameObject.SetActive(true);
+			StartCoroutine("hideBodyShotImg");
+		}
 	}
 
 	IEnumerator hideHeadShotImg()

@@ -31,8 +31,8 @@ public class LevelDataModel
 
 	public override string ToString()
 	{
-		return "Zoom : " + objectiveText + "\nDamage : " + RewardInCash + "\nClip Size : " + RewardInXP +
-			"\nReload Time : " + GunNameForThisLevel + "\nLocked Status : " + isLocked;
+		return "Objective : " + objectiveText + "\nReward In Cash : " + RewardInCash + "\nReward In XP : " + RewardInXP +
+			"\nGun Name : " + GunNameForThisLevel + "\nLocked Status : " + isLocked;
 	}
 
 	public string ObjectiveText
