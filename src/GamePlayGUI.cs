@@ -147,11 +147,10 @@ public class GamePlayGUI : MonoBehaviour {
 	public void walkAndRunButtonAction(Button btn)
 	{
 		// The button's tag must be numeric: 9 means the walk button and 10 means the run button.
-		int tag = int.Parse(btn.tag);
-		switch(tag)
+		switch(int.Parse(btn.tag))
 		{
-		// The two buttons swap places, and the event reports the button now visible, so listeners
-		// see the new mode.
+		// The two buttons swap places, and the event reports the pressed button; listeners toggle
+		// the mode on either.
 		case 9: // WALK btn
 				_walkButton.gameObject.SetActive(false);
 				_runButton.gameObject.SetActive(true);
