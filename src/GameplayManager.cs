@@ -592,15 +592,15 @@ public class GameplayManager : MonoBehaviour
 
         float animalHitPoints = hit.collider.gameObject.GetComponent<CharacterDamage>().hitPoints;
 
-        int totalShotClicks = AnimalsConstants.TotalKills + 1;
+        int killsWithThisShot = AnimalsConstants.TotalKills + 1;
 
-        int allowedShotClicks = AnimalsConstants.NumberOfKillsInEachLevels[AnimalsConstants.currentLevelNumber - 1];
+        int killsNeeded = AnimalsConstants.NumberOfKillsInEachLevels[AnimalsConstants.currentLevelNumber - 1];
 
         // Returning false sends the shot down the normal hit path; only the final kill can start
         // the bullet cam. TotalKills + 1 counts this shot as a kill, so with 3 kills needed and 2
         // done, 2 + 1 = 3 passes. The shot must also take the animal's hit points to zero or
         // below, e.g. 100 hit points with 100 damage passes.
-        if ((totalShotClicks < allowedShotClicks) || (animalHitPoints - damage) > 0)
+        if ((killsWithThisShot < killsNeeded) || (animalHitPoints - damage) > 0)
             return false;
 
         Debug.Log("Burst and Auto" + Player.GetComponentInChildren<FPSPlayer>().WeaponBehaviorComponent.burstAndAuto);
@@ -618,12 +618,8 @@ public class GameplayManager : MonoBehaviour
             hit.collider.gameObject.GetComponent<AnimationHandler>().StopAllAnimations();
         }
 
-        int animalsArrayCount = totalLevels[AnimalsConstants.currentLevelNumber - 1].GetComponent<GamePlayLevel>().AnimalsArr.Length;
-
-
         // shooting at Animals
-        Transform objectName = hit.collider.transform;
-        if (objectName.tag != "Flesh")
+        if (hit.collider.tag != "Flesh")
         {
             return false;
         }
@@ -644,7 +640,7 @@ public class GameplayManager : MonoBehaviour
                 // Slow motion starts only once every check has passed and the bullet cam plays.
                 Time.timeScale = 0.5f;
 
-                GameObject bullet = Instantiate(BulletPrefab, BulletPrefab.transform.position, BulletPrefab.transform.rotation) as GameObject;
+                GameObject bullet = Instantiate(BulletPrefab, BulletPrefab.transform.position, BulletPrefab.transform.rotation);
                 bullet.SetActive(true);
                 bullet.transform.localScale = BulletPrefab.transform.lossyScale;
                 Bullet tempBulletScript = bullet.GetComponent<Bullet>();
@@ -677,8 +673,8 @@ public class GameplayManager : MonoBehaviour
         GamePlayLevel playLevelRef = totalLevels[AnimalsConstants.currentLevelNumber - 1].GetComponent<GamePlayLevel>();
         {
             AnimationHandler animHandlerRef;
-            int gameCount = playLevelRef.AnimalsArr.Length;
-            for (int i = 0; i < gameCount; i++)
+            int animalCount = playLevelRef.AnimalsArr.Length;
+            for (int i = 0; i < animalCount; i++)
             {
                 if (playLevelRef.AnimalsArr[i] != null && playLevelRef.AnimalsArr[i] != obj)
                 {
@@ -698,8 +694,8 @@ public class GameplayManager : MonoBehaviour
             SoundManager.StopSound(SoundManager.SelectSound.Environment);
             SoundManager.PlaySound(SoundManager.SelectSound.AfterFire);
         }
-        int totalShotClicks = AnimalsConstants.TotalKills;
-        int allowedShotClicks = AnimalsConstants.NumberOfKillsInEachLevels[AnimalsConstants.currentLevelNumber - 1];
+        int totalKills = AnimalsConstants.TotalKills;
+        int killsNeeded = AnimalsConstants.NumberOfKillsInEachLevels[AnimalsConstants.currentLevelNumber - 1];
 
 
         // Levels 8 and 9 never alert the other animals after a shot.
@@ -711,12 +707,12 @@ public class GameplayManager : MonoBehaviour
 
         // A kill shot that finishes the level alerts no one: either a one-kill level, or the kill
         // count already meets the target.
-        if (allowedShotClicks == 1 && hit.collider != null && hit.collider.gameObject.tag.Equals("Flesh"))
+        if (killsNeeded == 1 && hit.collider != null && hit.collider.gameObject.tag.Equals("Flesh"))
         {
             return;
         }
 
-        if (hit.collider != null && hit.collider.gameObject.tag.Equals("Flesh") && totalShotClicks == allowedShotClicks)
+        if (hit.collider != null && hit.collider.gameObject.tag.Equals("Flesh") && totalKills == killsNeeded)
         {
             return;
         }
@@ -739,8 +735,8 @@ public class GameplayManager : MonoBehaviour
             }
             {
                 AnimationHandler animHandlerRef;
-                int gameCount = playLevelRef.AnimalsArr.Length;
-                for (int i = 0; i < gameCount; i++)
+                int animalCount = playLevelRef.AnimalsArr.Length;
+                for (int i = 0; i < animalCount; i++)
                 {
                     GameObject animalToBeAlerted_ = playLevelRef.AnimalsArr[i];
 
