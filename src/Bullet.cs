@@ -117,7 +117,7 @@ public class Bullet : MonoBehaviour
 
 			if (isGamePaused == true || isGameOver == true)
 			{
-				GetComponent<Rigidbody>().velocity = transform.TransformDirection(new Vector3(0, 0, 0));
+				GetComponent<Rigidbody>().velocity = transform.TransformDirection(Vector3.zero);
 			}
 
 			else if (startBulletMovement)
@@ -263,14 +263,14 @@ public class Bullet : MonoBehaviour
 		}
 
 		// Drops time scale to 0.01 over 0.3 real seconds, then the second tween starts 1.4 s later
-		// and raises it from 0.3 to 1; both call f1 on this object.
-		iTween.ValueTo(transform.gameObject, iTween.Hash("from", Time.timeScale, "to", 0.01f, "time", 0.3f, "onupdate", "f1", "ignoretimescale", true));
-		iTween.ValueTo(transform.gameObject, iTween.Hash("from", 0.3f, "to", 1, "delay", 1.4f, "time", 0.05f, "onupdate", "f1", "ignoretimescale", true));
+		// and raises it from 0.3 to 1; both call setTimeScale on this object.
+		iTween.ValueTo(transform.gameObject, iTween.Hash("from", Time.timeScale, "to", 0.01f, "time", 0.3f, "onupdate", "setTimeScale", "ignoretimescale", true));
+		iTween.ValueTo(transform.gameObject, iTween.Hash("from", 0.3f, "to", 1, "delay", 1.4f, "time", 0.05f, "onupdate", "setTimeScale", "ignoretimescale", true));
 
 	}
 
 	// The tweens' onupdate: the time scale follows the tweened value.
-	void f1(float value)
+	void setTimeScale(float value)
 	{
 		Time.timeScale = value;
 	}
@@ -279,8 +279,6 @@ public class Bullet : MonoBehaviour
 	{
 
 		var hitObject = collider_.transform;
-
-		var i = 0;
 
 		// Walks up to the root; returns true on the first ancestor, or the collider itself, whose
 		// tag matches.
@@ -292,7 +290,6 @@ public class Bullet : MonoBehaviour
 				return true; // Found the type - return the component
 			}
 			hitObject = hitObject.parent; // Not found - continue search
-			i++;
 		}
 		return false;
 	}

@@ -55,8 +55,7 @@ public class FPSBreathingEffect : MonoBehaviour {
 	
 	Vector2 getRandomRotation()
 	{
-		Vector2 randomRot = Random.insideUnitCircle;
-		return randomRot;
+		return Random.insideUnitCircle;
 	}
 
 	void BreathigTouchBegin(Vector2 touch)                  

@@ -35,10 +35,10 @@ public class HuntsmanGameCentre
     // headshot.
     if(isHeadShot && PlayerPrefs.GetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER+"isDone")==0)
     {
-      int totaldeer= PlayerPrefs.GetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER);
-      totaldeer++;
-      PlayerPrefs.SetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER,totaldeer);
-      if(totaldeer==50)
+      int totalHeadshots= PlayerPrefs.GetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER);
+      totalHeadshots++;
+      PlayerPrefs.SetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER,totalHeadshots);
+      if(totalHeadshots==50)
       {
         GoogleGameCenter.unlockAchievement(AnimalsConstants.achievement_sharp_shoot_hunter_50_headshots);
         PlayerPrefs.SetInt(AnimalsConstants.KEY_ACHIEVEMENT_SHARP_SHOOT_HUNTER+"isDone",1);

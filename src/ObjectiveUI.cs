@@ -23,11 +23,9 @@ public class ObjectiveUI : MonoBehaviour
 		string str = "none";
 
 		if (key.TryGetValue("Objective", out str)) {
-			string objTxt = key ["Objective"];
-           
             // Needs a LetterTyping component on this same object, which types the objective out
             // rather than setting it at once.
-            gameObject.GetComponent<LetterTyping>().StartPrinting(objTxt);
+            gameObject.GetComponent<LetterTyping>().StartPrinting(key ["Objective"]);
 		} else {
 			Debug.Log ("no objective text ");
 		}
